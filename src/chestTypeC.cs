@@ -1,0 +1,8 @@
+[System.Serializable]
+public enum chestTypeC
+{
+    None,
+    BossSlime,
+    BossLich,
+    BossMinotavr
+}

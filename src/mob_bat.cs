@@ -1,0 +1,60 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class mob_bat: MonoBehaviour{
+	public float speed= 1.5f;
+	public GameObject plane;
+	public Texture[] sides;
+	public Renderer rndr;
+	
+	private float idleTime;
+	private float atkTime;
+	
+	void FixedUpdate(){
+		var mob = gameObject.GetComponent("mob");
+		var player = GameObject.Find("Player");
+		transform.LookAt(player.transform.position);
+		if(Vector3.Distance(player.transform.position, transform.position) <= 2.5){
+			rigidbody.constraints=RigidbodyConstraints.FreezePositionX|RigidbodyConstraints.FreezePositionZ;
+			if(atkTime<Time.time && (player.GetComponent("Player") as Player).health > 0){
+				(player.GetComponent("Player") as Player).hitConst=1;
+				player.SendMessage("AddDmg",(mob as mob).attack);
+				(player.GetComponent("Player") as Player).hitConst=1;
+				TeraFunc.PlaySound((((mob as mob).clips)[0]as AudioClip),1);
+				plane.renderer.material.mainTextureOffset=new Vector2(plane.renderer.material.mainTextureOffset.x,1);
+				plane.animation["mob_4f-anim"].speed=0.5f;
+				plane.animation.Play("mob_4f-anim");
+				atkTime=Time.time+1.5f;
+			}
+		}
+		else if(Mathf.Abs(Mathf.Abs(player.transform.position.y) - Mathf.Abs(transform.position.y)) < 2){
+			RaycastHit hit;
+			if (Physics.Raycast (transform.position, transform.forward, out hit, Mathf.Infinity)){ 
+				if(hit.collider.gameObject.tag=="Player"){
+					rigidbody.constraints=RigidbodyConstraints.None;
+					rigidbody.velocity=transform.forward*speed;
+				}
+			}
+		}
+		if(!plane.animation.isPlaying){
+			// Idle row only when off cooldown, so attack frames keep showing during it.
+			if(atkTime<Time.time){
+				plane.renderer.material.mainTextureOffset=new Vector2(plane.renderer.material.mainTextureOffset.x,0.5f);
+				plane.animation["mob_4f-anim"].speed=0.5f;
+				plane.animation.Play("mob_4f-anim");
+			}
+		}
+		if((mob as mob).health<=0){
+			// 39 percent drop chance; each listed id is picked by rndChoose.
+			if(UnityEngine.Random.Range(0, 100)>60){
+				var obj=Instantiate((mob as mob).loot, transform.position+new Vector3(0,1,0),Quaternion.identity) as GameObject;
+				(obj.GetComponent("item_drop") as item_drop).id=TeraFunc.rndChoose(new int[]{1,6004,4000,4001,4002});
+			}
+			// Depth 4 gives about 1.47 exp.
+			player.SendMessage("AddExp",Mathf.Pow(1.08f,(mob as mob).depth+1));
+			Destroy(gameObject);
+		}
+		
+	}
+}
