@@ -15,6 +15,7 @@ public class Item{
 	public string description = string.Empty;
 	public string stats = string.Empty;
 	public string xStats = string.Empty;
+	public int atk;
 	public Texture texture;
 	public Texture inv_texture;
 }
