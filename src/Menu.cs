@@ -23,10 +23,10 @@ public class Menu : MonoBehaviour {
 	private bool colorBool;
 
 	public virtual void  Start (){
-	// Reset Hall of Fame records when missing or with fewer than five fields; defaults hold six
-	// fields.
-	if( PlayerPrefs.GetString("HoFBest") == "" || PlayerPrefs.GetString("HoFBest").Split(new char[]{','}).Length < 5 ||
-	PlayerPrefs.GetString("HoFLast").Split(new char[]{'_'}).Length < 5){
+	// Reset Hall of Fame records when missing or with fewer than the six fields the Hall of Fame
+	// screen reads.
+	if( PlayerPrefs.GetString("HoFBest") == "" || PlayerPrefs.GetString("HoFBest").Split(new char[]{','}).Length < 6 ||
+	PlayerPrefs.GetString("HoFLast").Split(new char[]{'_'}).Length < 6){
 			PlayerPrefs.SetString("HoFBest", "date,0,0,0,0,0");
 			PlayerPrefs.SetString("HoFLast", "date_0_0_0_0_0");
 		}
