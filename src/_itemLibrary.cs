@@ -113,7 +113,7 @@ public class _itemLibrary : MonoBehaviour {
 				else if(divrar < 0.6f) rare = 2;
 				else if(divrar < 0.96f) rare = 3;
 				else if(divrar < 0.98f) rare = 4;
-				else if(divrar >= 0.99f) rare = 5;
+				else if(divrar >= 0.98f) rare = 5;
 				switch(rare){
 					case 2:
 						// Values 3 and 4 add nothing, so rarity 2 gains a stat only three times in
