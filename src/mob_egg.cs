@@ -28,12 +28,13 @@ public class mob_egg: MonoBehaviour{
 			if(Mathf.Abs(player.transform.position.y  - transform.position.y)<2){
 				RaycastHit hit;
 				if (Physics.Raycast (transform.position, transform.forward, out hit, Mathf.Infinity)){ 
-					if(hit.collider.gameObject.tag=="Player"){
+					if(hit.collider.gameObject.tag=="Player" && !block){
 						plane.renderer.material.mainTextureOffset=new Vector2(plane.renderer.material.mainTextureOffset.x,0.5f);
 						plane.animation.Play("mob_4f-anim");
-						// Destruction is delayed 1 s so the hatch frames can play; until then this
-						// may hatch again on following ticks.
+						// Destruction is delayed 1 s so the hatch frames can play; block keeps it
+						// from hatching again meanwhile.
 						Destroy(gameObject,1);
+						block = true;
 						for(var i = 0; i < worms; i++){
 							var temp = Instantiate(worm, transform.position+new Vector3(UnityEngine.Random.Range(-0.5f,0.5f),0,UnityEngine.Random.Range(-0.5f,0.5f)),Quaternion.identity) as GameObject;
 							(temp.GetComponent("mob") as mob).health=3;
