@@ -7,7 +7,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum FilterMode { Point, Bilinear }
 
 	public class Texture : Object
 	{
@@ -89,11 +89,10 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeAll = 126
+		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeAll = 126
 	}
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 
 	public class Rigidbody : Component
 	{
@@ -101,11 +100,8 @@ namespace UnityEngine
 		public RigidbodyConstraints constraints;
 		public bool freezeRotation;
 
-		/// <summary>Mass is 1: an impulse adds to the velocity, a force adds over the step.</summary>
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
-		}
+		/// <summary>Mass is 1: an impulse adds to the velocity.</summary>
+		public void AddForce(Vector3 force, ForceMode mode) { velocity += force; }
 
 		internal void Step(float dt)
 		{
