@@ -72,6 +72,7 @@ public static class Commands
 		{
 			text += "\n" + c.GetType().Name;
 			if (c is Transform t) text += "\n  position = " + t.position + "\n  rotation = " + t.rotation;
+			if (c is Animation a) text += "\n  isPlaying = " + a.isPlaying;
 			foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 				text += "\n  " + f.Name + " = " + Show(f.GetValue(c));
 		}
@@ -80,9 +81,11 @@ public static class Commands
 
 	static string Show(object value)
 	{
+		if (value is Material m) return m.name + "(" + Show(m.mainTexture) + " " + m.mainTextureOffset + ")";
 		if (value is UnityEngine.Object o) return o ? o.name : "null";
 		if (value == null) return "null";
-		if (value is Item item) return "{" + item.name + " | " + item.stats + " | " + item.xStats + "}";
+		if (value is Item item) return "{" + item.name + " | " + item.stats + " | " + item.xStats + (item.atk != 0 ? " | atk " + item.atk : "") + "}";
+		if (value is AnimationState state) return state.name + "(speed " + state.speed + ")";
 		if (value is string || !(value is IEnumerable list)) return Convert.ToString(value, Invariant);
 		return "[" + string.Join(", ", list.Cast<object>().Select(Show)) + "]";
 	}

@@ -57,6 +57,12 @@ namespace UnityEngine
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
 		}
 		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Normalize(Quaternion q)
+		{
+			float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			if (m < 1e-6f) return identity;
+			return Math.Abs(m - 1) < 1e-5f ? q : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+		}
 
 		internal static Quaternion LookRotation(Vector3 f)
 		{

@@ -136,7 +136,7 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return position0; } set { position0 = value; } }
-		public Quaternion localRotation { get { return rotation0; } set { rotation0 = value; } }
+		public Quaternion localRotation { get { return rotation0; } set { rotation0 = Quaternion.Normalize(value); } }
 		internal Vector3 lossyScale
 		{
 			get { var s = parent0 == null ? new Vector3(1, 1, 1) : parent0.lossyScale; return new Vector3(s.x * localScale.x, s.y * localScale.y, s.z * localScale.z); }
@@ -160,7 +160,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parent0 == null ? rotation0 : parent0.rotation * rotation0; }
-			set { rotation0 = parent0 == null ? value : Quaternion.Inverse(parent0.rotation) * value; }
+			set { rotation0 = Quaternion.Normalize(parent0 == null ? value : Quaternion.Inverse(parent0.rotation) * value); }
 		}
 		public Transform parent
 		{
