@@ -247,7 +247,7 @@ namespace UnityEngine
 		/// Copies a whole hierarchy with every component's fields; references into the original's
 		/// hierarchy point into the copy's.
 		/// </summary>
-		internal static GameObject Clone(GameObject original, Transform parent)
+		internal static GameObject Clone(GameObject original)
 		{
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<(Component from, Component to)>();
@@ -270,9 +270,7 @@ namespace UnityEngine
 			Make(original);
 			foreach (var (from, to) in pairs)
 			{
-				for (var t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
-					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(to, Copy(f.GetValue(from), map));
+				CopyFields(from, to, map);
 				if (to is Behaviour b) b.enabled = ((Behaviour)from).enabled;
 			}
 			root.transform.Detach();
@@ -302,10 +300,16 @@ namespace UnityEngine
 			if (!type.IsClass || !type.IsDefined(typeof(SerializableAttribute), false)) return value;
 			var clone = RuntimeHelpers.GetUninitializedObject(type);
 			map[value] = clone;
-			for (var t = type; t != null; t = t.BaseType)
-				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					f.SetValue(clone, Copy(f.GetValue(value), map));
+			CopyFields(value, clone, map);
 			return clone;
+		}
+
+		/// <summary>Copies the fields a type declares, stopping at the engine's own component classes.</summary>
+		static void CopyFields(object from, object to, Dictionary<object, object> map)
+		{
+			for (var t = from.GetType(); t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(to, Copy(f.GetValue(from), map));
 		}
 	}
 }

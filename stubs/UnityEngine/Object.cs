@@ -21,10 +21,10 @@ namespace UnityEngine
 		public override bool Equals(object o) { return base.Equals(o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static Object Instantiate(Object original) { return Engine.Clone((GameObject)original, null); }
+		public static Object Instantiate(Object original) { return Engine.Clone((GameObject)original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			var clone = Engine.Clone((GameObject)original, null);
+			var clone = Engine.Clone((GameObject)original);
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
 			return clone;
