@@ -63,7 +63,7 @@ namespace UnityEngine
 		}
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
-			if (Engine.slide.HasValue) value = Engine.slide.Value;
+			if (Engine.slide.HasValue) value = Mathf.Clamp(Engine.slide.Value, leftValue, rightValue);
 			Engine.slide = null;
 			Record("Slider", "", position, value.ToString(CultureInfo.InvariantCulture), color);
 			return value;

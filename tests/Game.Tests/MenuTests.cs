@@ -48,6 +48,9 @@ public class MenuTests : GameTest
 		Click("APPLY");
 		Assert.Equal(0.6f, PlayerPrefs.GetFloat("guiScale"));
 		Assert.Equal(1, PlayerPrefs.GetInt("invertY"));
+		Engine.Slide(3f);
+		Click("APPLY");
+		Assert.Equal(1f, PlayerPrefs.GetFloat("guiScale"));
 	}
 
 	[Fact]
