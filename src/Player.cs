@@ -127,15 +127,15 @@ public class Player : MonoBehaviour {
 
 	// Hall of Fame fields: date, depth, time, steps, '='-joined item names, kills.
 	void Record (){
-		var mapGen = GameObject.Find("_mapGenerator").GetComponent(typeof(map_generator)) as map_generator;
-		int depth = (int)mapGen.offset2.z + 1;
+		int depth = (int)MapGen().offset2.z + 1;
 		var lines = new System.Collections.Generic.List<string>();
 		for(int i = 0; i < inventory.Length && lines.Count < 4; i++)
 			if(inventory[i] != 0 && items[i] != null)	lines.Add(items[i].name.Replace(",","").Replace("_","").Replace("=",""));
 		var f = new string[]{ System.DateTime.Now.ToString("dd.MM.yyyy"), ""+depth,
 			(int)(playTime/60) + ":" + ((int)playTime%60).ToString("00"), ""+(int)steps, string.Join("=", lines), ""+kills };
 		var last = PlayerPrefs.GetString("HoFLast");
-		var runs = (string.IsNullOrEmpty(last) ? string.Join("_", f) : string.Join("_", f)+","+last).Split(new char[]{','});
+		var run = string.Join("_", f);
+		var runs = (string.IsNullOrEmpty(last) ? run : run+","+last).Split(new char[]{','});
 		if(runs.Length > 5) System.Array.Resize(ref runs, 5);
 		PlayerPrefs.SetString("HoFLast", string.Join(",", runs));
 		var best = PlayerPrefs.GetString("HoFBest").Split(new char[]{','});
@@ -146,9 +146,8 @@ public class Player : MonoBehaviour {
 
 	// Save: health;exp;kills;steps;playTime;position;offset2; then id|name|description|stats|xStats per held slot.
 	string Save (){
-		var mapGen = GameObject.Find("_mapGenerator").GetComponent(typeof(map_generator)) as map_generator;
 		var p = transform.position;
-		var o = mapGen.offset2;
+		var o = MapGen().offset2;
 		var s = F(health)+";"+F(exp)+";"+kills+";"+F(steps)+";"+F(playTime)+";"+F(p.x)+";"+F(p.y)+";"+F(p.z)+";"+F(o.x)+";"+F(o.y)+";"+F(o.z);
 		for(int i = 0; i < inventory.Length; i++)
 			if(inventory[i] != 0 && items[i] != null)
@@ -164,8 +163,7 @@ public class Player : MonoBehaviour {
 		steps = P(s[3]);
 		playTime = P(s[4]);
 		transform.position = new Vector3(P(s[5]), P(s[6]), P(s[7]));
-		var mapGen = GameObject.Find("_mapGenerator").GetComponent(typeof(map_generator)) as map_generator;
-		mapGen.offset2 = new Vector3(P(s[8]), P(s[9]), P(s[10]));
+		MapGen().offset2 = new Vector3(P(s[8]), P(s[9]), P(s[10]));
 		for(int i = 11; i < s.Length && i-11 < inventory.Length; i++){
 			var f = s[i].Split(new char[]{'|'});
 			var item = new Item();
@@ -177,6 +175,8 @@ public class Player : MonoBehaviour {
 			items[i-11] = item;
 		}
 	}
+
+	map_generator MapGen (){ return GameObject.Find("_mapGenerator").GetComponent(typeof(map_generator)) as map_generator; }
 
 	static string F (float f){ return f.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 	static float P (string s){ return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
