@@ -113,7 +113,7 @@ public class Menu : MonoBehaviour {
 			invertY = GUI.Toggle(new Rect(170*guiScale,Screen.height/4+160*guiScale,200*guiScale,34*guiScale), invertY, "Invert Y-axis", buttons[0]);
 			if(GUI.Button (new Rect(170*guiScale,Screen.height/4+230*guiScale,200*guiScale,34*guiScale), "APPLY", buttons[0])){
 				PlayerPrefs.SetFloat("guiScale", guiScale);
-				if(Screen.width != res[r].width && Screen.height != res[r].height)
+				if(Screen.width != res[r].width || Screen.height != res[r].height)
 					Screen.SetResolution(res[r].width, res[r].height, fs);
 				Screen.fullScreen = fs;
 				// Stored as 1 or 0; Start treats any value above 0 as inverted.

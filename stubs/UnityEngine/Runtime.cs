@@ -36,6 +36,7 @@ namespace UnityEngine
 		{
 			new Resolution { width = 800, height = 600 },
 			new Resolution { width = 1280, height = 720 },
+			new Resolution { width = 1280, height = 1024 },
 			new Resolution { width = 1920, height = 1080 },
 		};
 		public static void SetResolution(int width, int height, bool fullscreen)

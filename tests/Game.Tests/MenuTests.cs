@@ -51,6 +51,11 @@ public class MenuTests : GameTest
 		Engine.Slide(3f);
 		Click("APPLY");
 		Assert.Equal(1f, PlayerPrefs.GetFloat("guiScale"));
+		Click("Resolution");
+		Click("APPLY");
+		var size = new[] { Screen.width, Screen.height };
+		Screen.SetResolution(1280, 720, false);
+		Assert.Equal(new[] { 1280, 1024 }, size);
 	}
 
 	[Fact]
