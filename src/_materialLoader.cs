@@ -12,35 +12,35 @@ public class _materialLoader : MonoBehaviour {
 			// slots and four fallback textures are required.
 			materials = renderer.sharedMaterials;
 
-			w3 = new WWW("file:///" + Application.dataPath + "textures/wall.png");
+			w3 = new WWW("file:///" + Application.dataPath + "/textures/wall.png");
 			yield return w3;
 			// If the file is absent, the fallback texture replaces the loaded result.
-			if(System.IO.File.Exists(Application.dataPath+"textures/wall.png")){
+			if(System.IO.File.Exists(Application.dataPath+"/textures/wall.png")){
 				materials[0].mainTexture = w3.texture;
 				// Point filtering draws texels without blending.
 				materials[0].mainTexture.filterMode = FilterMode.Point;
 			}	else 
 				materials[0].mainTexture = textures[0];
 
-			w3 = new WWW("file:///" + Application.dataPath + "textures/ceil.png");
+			w3 = new WWW("file:///" + Application.dataPath + "/textures/ceil.png");
 			yield return w3;
-			if(System.IO.File.Exists(Application.dataPath+"textures/ceil.png")){
+			if(System.IO.File.Exists(Application.dataPath+"/textures/ceil.png")){
 				materials[1].mainTexture = w3.texture;
 				materials[1].mainTexture.filterMode = FilterMode.Point;
 			}	else 
 				materials[1].mainTexture = textures[1];
 
-			w3 = new WWW("file:///" + Application.dataPath + "textures/floor.png");
+			w3 = new WWW("file:///" + Application.dataPath + "/textures/floor.png");
 			yield return w3;
-			if(System.IO.File.Exists(Application.dataPath+"textures/floor.png")){
+			if(System.IO.File.Exists(Application.dataPath+"/textures/floor.png")){
 				materials[2].mainTexture = w3.texture;
 				materials[2].mainTexture.filterMode = FilterMode.Point;
 			}	else 
 				materials[2].mainTexture = textures[2];
 
-			w3 = new WWW("file:///" + Application.dataPath + "textures/floor-wood.png");
+			w3 = new WWW("file:///" + Application.dataPath + "/textures/floor-wood.png");
 			yield return w3;
-			if(System.IO.File.Exists(Application.dataPath+"textures/floor-wood.png")){
+			if(System.IO.File.Exists(Application.dataPath+"/textures/floor-wood.png")){
 				materials[3].mainTexture = w3.texture;
 				materials[3].mainTexture.filterMode = FilterMode.Point;
 			}	else 

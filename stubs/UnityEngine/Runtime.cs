@@ -52,7 +52,7 @@ namespace UnityEngine
 		internal static int loadedLevel;
 		public static string loadedLevelName { get { return Engine.LevelName(loadedLevel); } }
 		public static bool isEditor { get { return false; } }
-		public static string dataPath { get { return Directory.GetCurrentDirectory() + "/"; } }
+		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
 		public static void LoadLevel(int index) { Engine.LoadLevel(index); }
 		public static void Quit() { Engine.quit = true; }
 	}

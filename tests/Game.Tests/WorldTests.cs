@@ -97,7 +97,7 @@ public class WorldTests : InGameTest
 	[Fact]
 	public void MaterialLoaderTakesPngsFromTexturesAndFallsBack()
 	{
-		var dir = Application.dataPath + "textures/";
+		var dir = Application.dataPath + "/textures/";
 		var png = dir + "wall.png";
 		bool had = Directory.Exists(dir);
 		Directory.CreateDirectory(dir);
