@@ -42,6 +42,7 @@ public class boss_arena : MonoBehaviour {
 	}
 
 	public virtual void  OnGUI (){
+		if(!boss) return;
 		var health = (boss.GetComponent(typeof(mob)) as mob).health;
 		var maxHealth = (boss.GetComponent(typeof(mob)) as mob).maxHealth;
 		// Fill width scales with health: 80 of 160 gives 160 px at scale 1.

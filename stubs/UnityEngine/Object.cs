@@ -63,6 +63,8 @@ namespace UnityEngine
 		public static void print(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
 	}
 
+	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
+
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
 
@@ -111,8 +113,9 @@ namespace UnityEngine
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public Component GetComponent(string type) { return components.Find(c => c.GetType().Name == type); }
-		public Component GetComponent(Type type) { return components.Find(c => type.IsInstanceOfType(c)); }
+		public Component GetComponent(string type) { Alive(); return components.Find(c => c.GetType().Name == type); }
+		public Component GetComponent(Type type) { Alive(); return components.Find(c => type.IsInstanceOfType(c)); }
+		void Alive() { if (destroyed) throw new MissingReferenceException(name + " is destroyed"); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
 
