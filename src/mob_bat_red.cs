@@ -25,7 +25,7 @@ public class mob_bat_red: MonoBehaviour{
 				atkTime=Time.time+1.5f;
 			}
 		}
-		else if(Mathf.Abs(Mathf.Abs(player.transform.position.y) - Mathf.Abs(transform.position.y)) < 2){
+		else if(Mathf.Abs(player.transform.position.y - transform.position.y) < 2){
 			RaycastHit hit;
 			if (Physics.Raycast (transform.position, transform.forward, out hit, Mathf.Infinity)){ 
 				if(hit.collider.gameObject.tag=="Player"){

@@ -42,7 +42,7 @@ public class mob_skeleton : MonoBehaviour
                 atkTime = Time.time + 1.5f;
             }
         }
-        else if(Mathf.Abs(Mathf.Abs(ply.transform.position.y) - Mathf.Abs(transform.position.y)) < 2)
+        else if(Mathf.Abs(ply.transform.position.y - transform.position.y) < 2)
         {
             RaycastHit hit;
 

@@ -64,7 +64,7 @@ public class mob_slime : MonoBehaviour
                     plane.animation.Stop();
                 }
         }
-        else if(Mathf.Abs(Mathf.Abs(ply.transform.position.y) - Mathf.Abs(transform.position.y)) < 2)
+        else if(Mathf.Abs(ply.transform.position.y - transform.position.y) < 2)
         {
             RaycastHit hit;
 

@@ -45,7 +45,7 @@ public class mob_worm : MonoBehaviour
                     atkTime = Time.time + 1;
                 }
         }
-        else if(Mathf.Abs(Mathf.Abs(ply.transform.position.y) - Mathf.Abs(transform.position.y)) < 2)
+        else if(Mathf.Abs(ply.transform.position.y - transform.position.y) < 2)
         {
             RaycastHit hit;
 
