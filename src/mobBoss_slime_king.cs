@@ -54,6 +54,7 @@ public class mobBoss_slime_king: MonoBehaviour{
 			if(agrTime<Time.time){
 				player.SendMessage("AddExp",Mathf.Pow(1.08f,(mob as mob).depth+1));
 				Destroy(gameObject);
+				enabled = false;
 			}
 		}
 		// Once dying, no idle, move or summon logic runs.

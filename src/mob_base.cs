@@ -57,6 +57,7 @@ public class mob_base: MonoBehaviour{
 			// Exp grows with depth: depth 0 gives 1.08, depth 9 about 2.16.
 			player.SendMessage("AddExp",Mathf.Pow(1.08f,(mob as mob).depth+1));
 			Destroy(gameObject);
+			enabled = false;
 		}
 		
 	}

@@ -54,6 +54,7 @@ public class mob_bat: MonoBehaviour{
 			// Depth 4 gives about 1.47 exp.
 			player.SendMessage("AddExp",Mathf.Pow(1.08f,(mob as mob).depth+1));
 			Destroy(gameObject);
+			enabled = false;
 		}
 		
 	}

@@ -63,6 +63,7 @@ public class mob_bat_red: MonoBehaviour{
 			}
 			player.SendMessage("AddExp",Mathf.Pow(1.08f,(mob as mob).depth+1));
 			Destroy(gameObject);
+			enabled = false;
 		}
 		
 	}

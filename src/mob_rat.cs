@@ -64,6 +64,7 @@ public class mob_rat : MonoBehaviour
             // Experience grows 8% per depth level; at depth 4 it is 1.08^5, about 1.47.
             ply.SendMessage("AddExp", Mathf.Pow(1.08f, mob.depth + 1));
             Destroy(gameObject);
+            enabled = false;
         }
     }
 }

@@ -104,6 +104,7 @@ public class mob_skeleton : MonoBehaviour
 
             ply.SendMessage("AddExp", Mathf.Pow(1.08f, mob.depth + 1));
             Destroy(gameObject);
+            enabled = false;
         }
     }
 }

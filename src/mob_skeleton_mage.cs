@@ -81,6 +81,7 @@ public class mob_skeleton_mage : MonoBehaviour
 
             ply.SendMessage("AddExp", Mathf.Pow(1.08f, mob.depth + 1));
             Destroy(gameObject);
+            enabled = false;
         }
     }
 }

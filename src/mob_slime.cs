@@ -110,6 +110,7 @@ public class mob_slime : MonoBehaviour
 
             ply.SendMessage("AddExp", Mathf.Pow(1.08f, mob.depth + 1));
             Destroy(gameObject);
+            enabled = false;
         }
     }
 }

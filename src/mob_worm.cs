@@ -82,6 +82,7 @@ public class mob_worm : MonoBehaviour
                 }
 
             Destroy(gameObject);
+            enabled = false;
         }
     }
 }
