@@ -9,15 +9,16 @@ public class gather_item : MonoBehaviour {
 	private bool destroy = false;
 	void Update () {
 		if(Input.GetButtonDown("Use")){
-			// timeToDestroy also acts as a cooldown: after use, reuse and the crosshair stay
+			// timeToDestroy also acts as a cooldown: after a gather, reuse and the crosshair stay
 			// blocked for 180 seconds, then the object is destroyed.
 			if(selected && timeToDestroy<Time.time){
 				bool item = GameObject.Find("Player").GetComponent<Player>().PutItem(itemId);
-				// The texture swaps only when PutItem accepts the item, but destruction is
-				// scheduled either way.
-				if(item) gameObject.renderer.material.mainTexture = texture;
-				timeToDestroy = Time.time+180;
-				destroy = true;
+				// The texture swaps and destruction is scheduled only when PutItem accepts the item.
+				if(item){
+					gameObject.renderer.material.mainTexture = texture;
+					timeToDestroy = Time.time+180;
+					destroy = true;
+				}
 			}
 		}
 		if(destroy && Time.time>timeToDestroy){
