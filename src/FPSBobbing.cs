@@ -25,7 +25,7 @@ public class FPSBobbing : MonoBehaviour {
 			}
 			// Offset scales with input strength capped at 1: sin 1, amount 0.2, full input gives
 			// midpoint + 0.2.
-			if(waveslice != 0){			var translateChange = waveslice * bobbingAmount;			var totalAxes = Mathf.Abs(horizontal) + Mathf.Abs(vertical);			totalAxes = Mathf.Clamp (totalAxes, 0.0f, 1.0f);			translateChange = totalAxes * translateChange;			var cSharpConversion = midpoint + translateChange;			var localVec = transform.localPosition;			transform.localPosition = localVec = new Vector3(localVec.x,cSharpConversion,localVec.z);		}else{			var cSharpConversion_1 = midpoint;			var localVec_1 = transform.localPosition;			transform.localPosition = localVec_1 = new Vector3(localVec_1.x,cSharpConversion_1,localVec_1.z);		}
+			if(waveslice != 0){			var translateChange = waveslice * bobbingAmount;			var totalAxes = Mathf.Abs(horizontal) + Mathf.Abs(vertical);			totalAxes = Mathf.Clamp (totalAxes, 0.0f, 1.0f);			translateChange = totalAxes * translateChange;			transform.localPosition = new Vector3(transform.localPosition.x,midpoint + translateChange,transform.localPosition.z);		}else{			transform.localPosition = new Vector3(transform.localPosition.x,midpoint,transform.localPosition.z);		}
 		}
 		
 	}

@@ -33,13 +33,9 @@ public class FPSController : MonoBehaviour {
 		x *= strafeSpeed;
 		
 		var forward = transform.TransformDirection(new Vector3(x, 0, y));
-		var cSharpConversion = forward.z;
-		var localVec = rigidbody.velocity;
 		// Only horizontal velocity is replaced; y is kept so gravity still acts.
-		rigidbody.velocity = localVec = new Vector3(localVec.x,localVec.y,cSharpConversion);
-		var cSharpConversion_1 = forward.x;
-		var localVec_1 = rigidbody.velocity;
-		rigidbody.velocity = localVec_1 = new Vector3(cSharpConversion_1,localVec_1.y,localVec_1.z);
+		rigidbody.velocity = new Vector3(rigidbody.velocity.x,rigidbody.velocity.y,forward.z);
+		rigidbody.velocity = new Vector3(forward.x,rigidbody.velocity.y,rigidbody.velocity.z);
 	}
 	
 	public virtual void  Awake (){
