@@ -26,10 +26,9 @@ public class mob_rat : MonoBehaviour
 
         if(!plane.animation.isPlaying)
         {
-            int x = 0;
-            var _1 = plane.renderer.material.mainTextureOffset;
-            _1.y = x;
-            plane.renderer.material.mainTextureOffset = _1;
+            var offset = plane.renderer.material.mainTextureOffset;
+            offset.y = 0;
+            plane.renderer.material.mainTextureOffset = offset;
             plane.animation["mob_4f-anim"].speed = 0.3f;
             plane.animation.Play("mob_4f-anim");
         }
@@ -41,10 +40,9 @@ public class mob_rat : MonoBehaviour
 
         if(!(idleTime >= Time.time))
         {
-            float x = 0.5f;
-            var _2 = plane.renderer.material.mainTextureOffset;
-            _2.y = x;
-            plane.renderer.material.mainTextureOffset = _2;
+            var offset = plane.renderer.material.mainTextureOffset;
+            offset.y = 0.5f;
+            plane.renderer.material.mainTextureOffset = offset;
             plane.animation["mob_4f-anim"].speed = 0.3f;
             plane.animation.Play("mob_4f-anim");
             // Idle is replayed every 3 to 4 seconds, and until the next one the row stays 0.5,

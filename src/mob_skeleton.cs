@@ -32,10 +32,9 @@ public class mob_skeleton : MonoBehaviour
                 var sound = mob.clips[0];
                 TeraFunc.PlaySound(sound, 1);
 
-                float x = 0.25f;
-                var _1 = plane.renderer.material.mainTextureOffset;
-                _1.y = x;
-                plane.renderer.material.mainTextureOffset = _1;
+                var offset = plane.renderer.material.mainTextureOffset;
+                offset.y = 0.25f;
+                plane.renderer.material.mainTextureOffset = offset;
                 plane.animation["mob_4f-anim"].speed = 1.5f;
                 plane.animation.Play("mob_4f-anim");
 
@@ -62,10 +61,9 @@ public class mob_skeleton : MonoBehaviour
                 {
                     if(!(idleTime >= Time.time))
                     {
-                        float x = 0.75f;
-                        var _1 = plane.renderer.material.mainTextureOffset;
-                        _1.y = x;
-                        plane.renderer.material.mainTextureOffset = _1;
+                        var offset = plane.renderer.material.mainTextureOffset;
+                        offset.y = 0.75f;
+                        plane.renderer.material.mainTextureOffset = offset;
                         plane.animation["mob_4f-anim"].speed = 0.25f;
                         plane.animation.Play("mob_4f-anim");
                         // The next idle is 3 to 4 seconds away: 1 to 2 plus 2.
@@ -82,10 +80,9 @@ public class mob_skeleton : MonoBehaviour
             {
                 if(!(idleTime >= Time.time))
                 {
-                    float x = 0.5f;
-                    var _2 = plane.renderer.material.mainTextureOffset;
-                    _2.y = x;
-                    plane.renderer.material.mainTextureOffset = _2;
+                    var offset = plane.renderer.material.mainTextureOffset;
+                    offset.y = 0.5f;
+                    plane.renderer.material.mainTextureOffset = offset;
                     plane.animation["mob_4f-anim"].speed = 0.5f;
                     plane.animation.Play("mob_4f-anim");
                 }

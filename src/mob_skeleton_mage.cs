@@ -33,10 +33,9 @@ public class mob_skeleton_mage : MonoBehaviour
                 var sound = mob.clips[0];
                 TeraFunc.PlaySound(sound, 1);
 
-                int x = 1;
-                var _1 = plane.renderer.material.mainTextureOffset;
-                _1.y = x;
-                plane.renderer.material.mainTextureOffset = _1;
+                var offset = plane.renderer.material.mainTextureOffset;
+                offset.y = 1;
+                plane.renderer.material.mainTextureOffset = offset;
                 plane.animation["mob_4f-anim"].speed = 0.5f;
                 plane.animation.Play("mob_4f-anim");
 
@@ -61,10 +60,9 @@ public class mob_skeleton_mage : MonoBehaviour
         {
             if(!(atkTime >= Time.time))
             {
-                float x = 0.5f;
-                var _2 = plane.renderer.material.mainTextureOffset;
-                _2.y = x;
-                plane.renderer.material.mainTextureOffset = _2;
+                var offset = plane.renderer.material.mainTextureOffset;
+                offset.y = 0.5f;
+                plane.renderer.material.mainTextureOffset = offset;
                 plane.animation["mob_4f-anim"].speed = 0.5f;
                 plane.animation.Play("mob_4f-anim");
             }

@@ -39,9 +39,9 @@ public class mob_slime : MonoBehaviour
             if(!(atkTime >= Time.time))
                 if(ply.GetComponent<Player>().health > 0)
                 {
-                    var _3 = plane.renderer.material.mainTextureOffset;
-                    _3.y = -0.75f;
-                    plane.renderer.material.mainTextureOffset = _3;
+                    var offset = plane.renderer.material.mainTextureOffset;
+                    offset.y = -0.75f;
+                    plane.renderer.material.mainTextureOffset = offset;
 
                     plane.animation["mob_4f-anim"].speed = 1;
                     plane.animation.Play("mob_4f-anim");
@@ -57,9 +57,9 @@ public class mob_slime : MonoBehaviour
                 }
                 else
                 {
-                    var _4 = plane.renderer.material.mainTextureOffset;
-                    _4.y = -0.25f;
-                    plane.renderer.material.mainTextureOffset = _4;
+                    var offset = plane.renderer.material.mainTextureOffset;
+                    offset.y = -0.25f;
+                    plane.renderer.material.mainTextureOffset = offset;
 
                     plane.animation.Stop();
                 }
@@ -78,10 +78,9 @@ public class mob_slime : MonoBehaviour
             // -0.75 for attack.
             if(!plane.animation.isPlaying)
             {
-                float x = -0.5f;
-                var _1 = plane.renderer.material.mainTextureOffset;
-                _1.y = x;
-                plane.renderer.material.mainTextureOffset = _1;
+                var offset = plane.renderer.material.mainTextureOffset;
+                offset.y = -0.5f;
+                plane.renderer.material.mainTextureOffset = offset;
                 plane.animation["mob_4f-anim"].speed = 0.4f;
                 plane.animation.Play("mob_4f-anim");
             }
@@ -89,10 +88,9 @@ public class mob_slime : MonoBehaviour
             // Idle plays only while the slime is not moving, at most once every 3 to 8 seconds.
             if(!(idleTime >= Time.time) && rigidbody.velocity == Vector3.zero)
             {
-                float x = -0.25f;
-                var _2 = plane.renderer.material.mainTextureOffset;
-                _2.y = x;
-                plane.renderer.material.mainTextureOffset = _2;
+                var offset = plane.renderer.material.mainTextureOffset;
+                offset.y = -0.25f;
+                plane.renderer.material.mainTextureOffset = offset;
                 plane.animation["mob_4f-anim"].speed = 1;
                 plane.animation.Play("mob_4f-anim");
                 idleTime = Time.time + Random.Range(3f, 8f);
