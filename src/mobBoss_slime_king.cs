@@ -32,14 +32,14 @@ public class mobBoss_slime_king: MonoBehaviour{
 	}
 	
 	void FixedUpdate(){
-		var mob = gameObject.GetComponent("mob");
+		var mob = gameObject.GetComponent("mob") as mob;
 		var player = GameObject.Find("Player");
 		transform.LookAt(player.transform.position);
 		transform.rotation=new Quaternion(0,transform.rotation.y,transform.rotation.z,transform.rotation.w);
 		transform.rotation=new Quaternion(transform.rotation.x,transform.rotation.y,0,transform.rotation.w);
 		// The first pass past the death check sets agrTime to now plus 0.3, so the second check
 		// waits 0.3 s and the death frames play before exp and destruction.
-		if((mob as mob).health <= 0){
+		if(mob.health <= 0){
 			boolActionDeath=true;
 			if(agrTime<Time.time){
 				plane.renderer.material.mainTextureOffset=new Vector2(plane.renderer.material.mainTextureOffset.x,1);
@@ -52,7 +52,7 @@ public class mobBoss_slime_king: MonoBehaviour{
 				}
 			}
 			if(agrTime<Time.time){
-				player.SendMessage("AddExp",Mathf.Pow(1.08f,(mob as mob).depth+1));
+				player.SendMessage("AddExp",Mathf.Pow(1.08f,mob.depth+1));
 				Destroy(gameObject);
 				enabled = false;
 			}
@@ -74,7 +74,7 @@ public class mobBoss_slime_king: MonoBehaviour{
 		}
 		// Example: 30 of 120 health gives 25, which is not above 25, so the second phase has
 		// begun.
-		var hp_perc = (((mob as mob).health / maxHealth)*100);
+		var hp_perc = ((mob.health / maxHealth)*100);
 		if(hp_perc > 25){
 			if(spawnTime<Time.time){
 				plane.renderer.material.mainTextureOffset=new Vector2(plane.renderer.material.mainTextureOffset.x,0.25f);

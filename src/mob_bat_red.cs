@@ -11,14 +11,14 @@ public class mob_bat_red: MonoBehaviour{
 	private float atkTime;
 	
 	void FixedUpdate(){
-		var mob = gameObject.GetComponent("mob");
+		var mob = gameObject.GetComponent("mob") as mob;
 		var player = GameObject.Find("Player");
 		transform.LookAt(player.transform.position);
 		if(Vector3.Distance(player.transform.position, transform.position) <= 2.5){
 			rigidbody.constraints=RigidbodyConstraints.FreezePositionX|RigidbodyConstraints.FreezePositionZ;
 			if(atkTime<Time.time && (player.GetComponent("Player") as Player).health > 0){
-				player.SendMessage("AddDmg",(mob as mob).attack);
-				TeraFunc.PlaySound((((mob as mob).clips)[0]as AudioClip),1);
+				player.SendMessage("AddDmg",mob.attack);
+				TeraFunc.PlaySound(mob.clips[0],1);
 				plane.renderer.material.mainTextureOffset=new Vector2(plane.renderer.material.mainTextureOffset.x,1);
 				plane.animation["mob_4f-anim"].speed=0.5f;
 				plane.animation.Play("mob_4f-anim");
@@ -56,12 +56,12 @@ public class mob_bat_red: MonoBehaviour{
 				plane.animation.Play("mob_4f-anim");
 			}
 		}
-		if((mob as mob).health<=0){
+		if(mob.health<=0){
 			if(UnityEngine.Random.Range(0, 100)>60){
-				var obj=Instantiate((mob as mob).loot, transform.position+new Vector3(0,1,0),Quaternion.identity) as GameObject;
+				var obj=Instantiate(mob.loot, transform.position+new Vector3(0,1,0),Quaternion.identity) as GameObject;
 				(obj.GetComponent("item_drop") as item_drop).id=TeraFunc.rndChoose(new int[]{1,6004,4000,4001,4002});
 			}
-			player.SendMessage("AddExp",Mathf.Pow(1.08f,(mob as mob).depth+1));
+			player.SendMessage("AddExp",Mathf.Pow(1.08f,mob.depth+1));
 			Destroy(gameObject);
 			enabled = false;
 		}

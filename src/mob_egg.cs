@@ -21,7 +21,7 @@ public class mob_egg: MonoBehaviour{
 	}
 	
 	void FixedUpdate(){
-		var mob = gameObject.GetComponent("mob");
+		var mob = gameObject.GetComponent("mob") as mob;
 		var player = GameObject.Find("Player");
 		transform.LookAt(player.transform.position);
 		if(Vector3.Distance(player.transform.position, transform.position) < 2.5){
@@ -51,16 +51,16 @@ public class mob_egg: MonoBehaviour{
 			plane.animation.Play("mob_4f-anim");
 		}
 		// block stops exp and loot repeating during the 1 s before destruction.
-		if((mob as mob).health<=0 && !block){
+		if(mob.health<=0 && !block){
 			if(UnityEngine.Random.Range(0, 100)>60){
 				// Half-size eggs drop no loot.
 				if(transform.localScale.x > 0.5){
-					var obj=Instantiate((mob as mob).loot, transform.position+new Vector3(0,1,0),Quaternion.identity) as GameObject;
+					var obj=Instantiate(mob.loot, transform.position+new Vector3(0,1,0),Quaternion.identity) as GameObject;
 					(obj.GetComponent("item_drop") as item_drop).id=TeraFunc.rndChoose(new int[]{1,1,4000,4001,4002});
 				}
 			}
 			// Exp scales with size: a half-size egg gives half.
-			player.SendMessage("AddExp",(Mathf.Pow(1.08f,(mob as mob).depth+1)*transform.localScale.x));
+			player.SendMessage("AddExp",(Mathf.Pow(1.08f,mob.depth+1)*transform.localScale.x));
 			plane.renderer.material.mainTextureOffset=new Vector2(plane.renderer.material.mainTextureOffset.x,0.5f);
 			plane.animation.Play("mob_4f-anim");
 			Destroy(gameObject,1);
