@@ -29,13 +29,13 @@ public class Chest : MonoBehaviour {
 				if(chestType == chestTypeC.BossSlime) item[i] = TeraFunc.rndChoose(new int[]{0,1,2,3,8,9,10,11,6000,6002,1012,3000, 2000,2001});
 				if(chestType == chestTypeC.BossLich) item[i] = TeraFunc.rndChoose(new int[]{0,1,2,3,8,9,10,11,6000,6002,1013,3001,3000, 2000});
 				// Id 0 leaves that slot without an Item.
-				if(item[i] != 0)	cItem[i] = (Item)lib.GetItem(item[i]);
+				if(item[i] != 0)	cItem[i] = lib.GetItem(item[i]);
 			}
 			if(library){	
 				// Range(0,100) gives 0..99, so 96..99 puts 6005 in slot 1 about 4% of the time.
 				if(Random.Range(0,100) > 95)
 					item[1] = 6005;
-				cItem[1] = (Item)lib.GetItem(item[1]);
+				cItem[1] = lib.GetItem(item[1]);
 			}
 		}
 		if(GameObject.Find("Player"))			ply = (GameObject.Find("Player").GetComponent("Player") as Player);

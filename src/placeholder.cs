@@ -13,7 +13,7 @@ public class placeholder : UnityEngine.MonoBehaviour
         {
             // Picks one prefab uniformly; an empty array throws here. Unknown types give null
             // after the cast and spawn nothing.
-            var substitutionInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.substitution[UnityEngine.Random.Range(0,((System.Array)this.substitution).Length)], this.transform.position, this.transform.rotation);
+            var substitutionInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.substitution[UnityEngine.Random.Range(0,this.substitution.Length)], this.transform.position, this.transform.rotation);
             substitutionInstance.transform.parent = this.transform.parent;
         }
         // The placeholder is always removed, whether or not anything replaced it.

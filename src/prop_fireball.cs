@@ -26,7 +26,7 @@ public class prop_fireball : UnityEngine.MonoBehaviour
     {
         if(other.gameObject.tag == "Mob")
         {
-            ((mob)other.gameObject.GetComponent("mob")).health = ((mob)other.gameObject.GetComponent("mob")).health - (10 * UnityEngine.Mathf.Pow(1.100000f, depth));
+            ((mob)other.gameObject.GetComponent("mob")).health = ((mob)other.gameObject.GetComponent("mob")).health - (10 * UnityEngine.Mathf.Pow(1.1f, depth));
             UnityEngine.Object.Destroy(this.gameObject);
         }
     }
