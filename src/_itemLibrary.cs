@@ -59,10 +59,9 @@ public class _itemLibrary : MonoBehaviour {
 			case 6012: item.xStats+=",pow,"+Random.Range(5,35); break;
 		}
 		if((i>=1000 && i<4000)){
-			int rnd=1;
 				// Truncation keeps rnd at 1 through mapPower 7 (1.1^7 is about 1.95); mapPower 8
 				// gives 2.
-				rnd = (int)Mathf.Pow(1.1f,mapPower);
+				int rnd = (int)Mathf.Pow(1.1f,mapPower);
 				
 				float minmon = 0;
 				float maxmon = 0;
@@ -187,8 +186,7 @@ public class _itemLibrary : MonoBehaviour {
 		}
 		// Artefacts keep the "r,1" prefix and append their bonus to it.
 		if(i>=4000 && i<5000){
-			int rnd = 1;
-			rnd = (int)Mathf.Pow(1.1f,mapPower);
+			int rnd = (int)Mathf.Pow(1.1f,mapPower);
 			switch(i){
 				case 4000:
 					item.xStats += ",str,"+Mathf.Ceil(Random.Range(3*rnd,6*rnd));

@@ -46,7 +46,6 @@ public class mobBoss_slime_king: MonoBehaviour{
 				plane.animation["mob_4f-anim"].speed=0.2f;
 				plane.animation.Play("mob_4f-anim");
 				if(!boolDeath){
-					agrTime=Time.time;
 					agrTime=Time.time+0.3f;
 					boolDeath=true;
 				}

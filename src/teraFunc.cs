@@ -2,8 +2,7 @@ using UnityEngine;
 
 public class TeraFunc : MonoBehaviour {
 	public static void PlaySound(AudioClip clip, float vol){
-		GameObject go = null;
-		go = new GameObject("soundSource");
+		GameObject go = new GameObject("soundSource");
 		go.AddComponent(typeof(AudioSource));
 		go.audio.clip = clip;
 		go.audio.volume = vol;
