@@ -17,7 +17,7 @@ public class mob_rat : MonoBehaviour
 
     public void FixedUpdate()
     {
-        var mob = gameObject.GetComponent<global::mob>();
+        var mob = gameObject.GetComponent<mob>();
         var ply = GameObject.Find("Player");
         transform.LookAt(ply.transform.position);
 

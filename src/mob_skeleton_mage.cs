@@ -13,7 +13,7 @@ public class mob_skeleton_mage : MonoBehaviour
 
     public void FixedUpdate()
     {
-        var mob = gameObject.GetComponent<global::mob>();
+        var mob = gameObject.GetComponent<mob>();
         var ply = GameObject.Find("Player");
 
         transform.LookAt(ply.transform.position);

@@ -23,7 +23,7 @@ public class mob_worm : MonoBehaviour
 
     public void FixedUpdate()
     {
-        var mob = gameObject.GetComponent<global::mob>();
+        var mob = gameObject.GetComponent<mob>();
         var ply = GameObject.Find("Player");
         transform.LookAt(ply.transform.position);
 
@@ -76,7 +76,7 @@ public class mob_worm : MonoBehaviour
                 for(var i = 0; i < worms; i++)
                 {
                     var obj = Instantiate(worm, transform.position + new Vector3(Random.Range(-0.5f, 0.5f), 0, Random.Range(-0.5f, 0.5f)), Quaternion.identity) as GameObject;
-                    (obj.GetComponent(typeof(global::mob)) as global::mob).health = 3;
+                    (obj.GetComponent(typeof(mob)) as mob).health = 3;
                     obj.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
                     (obj.GetComponent(typeof(mob_worm)) as mob_worm).atkTime = Time.time + 1 + (Random.Range(0.5f, 1.5f));
                 }
