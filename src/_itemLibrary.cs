@@ -65,8 +65,8 @@ public class _itemLibrary : MonoBehaviour {
 				
 				float minmon = 0;
 				float maxmon = 0;
-				float inM = 0;
 				float inAS = 0;
+				float inAD = 0;
 				float inAR = 0;
 				float inDF = 0;
 				float str = 0;
@@ -82,12 +82,12 @@ public class _itemLibrary : MonoBehaviour {
 					{
 						minBa = 0.5f*rnd;
 						maxBa = 2f*rnd;
-						inAS = Random.Range(minBa,maxBa);
+						inAD = Random.Range(minBa,maxBa);
 					}else if(typesX == "as")
 					{
 						minBa = 0.1f*rnd;
 						maxBa = 0.4f*rnd;
-						inM = Random.Range(minBa,maxBa);
+						inAS = Random.Range(minBa,maxBa);
 					}else if(typesX == "ar")
 					{
 						minBa = 0.1f*rnd;
@@ -105,7 +105,7 @@ public class _itemLibrary : MonoBehaviour {
 				// Places the summed rolls between their summed minimum and maximum as a 0 to 1
 				// fraction. For example, a lone "ad" at rnd 1 ranges 0.5 to 2, and a roll of 1.25
 				// gives 0.5, which is rarity 2.
-				divrar = ((inAS+inM+inAR+inDF)-minmon) / (maxmon-minmon);
+				divrar = ((inAD+inAS+inAR+inDF)-minmon) / (maxmon-minmon);
 				int rare = 0;
 				if(divrar<0.01f) rare = 0;
 				else if(divrar < 0.3f) rare = 1;
@@ -177,8 +177,8 @@ public class _itemLibrary : MonoBehaviour {
 				if(str>0) item.xStats += ",str,"+Mathf.Ceil(str);
 				if(dex>0) item.xStats += ",dex,"+Mathf.Ceil(dex);
 				if(vit>0) item.xStats += ",vit,"+Mathf.Ceil(vit);
-				if(inAS>0) item.xStats += ",ad,"+inAS;
-				if(inM>0) item.xStats += ",asp,"+inM;
+				if(inAD>0) item.xStats += ",ad,"+inAD;
+				if(inAS>0) item.xStats += ",asp,"+inAS;
 				if(inAR>0) item.xStats += ",ar,"+inAR;
 				if(inDF>0) item.xStats += ",df,"+inDF;
 				if(rare == 5) item.name = "Ultimate "+item.name;
