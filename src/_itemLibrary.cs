@@ -73,8 +73,8 @@ public class _itemLibrary : MonoBehaviour {
 				float dex = 0;
 				float vit = 0;
 				// stats holds "type,value" pairs; only the types at even positions are read here.
-				for(int k=0; k<item.stats.Split(","[0]).Length; k+=2){
-					string[] itemSp = item.stats.Split(","[0]);
+				for(int k=0; k<item.stats.Split(',').Length; k+=2){
+					string[] itemSp = item.stats.Split(',');
 					float minBa = 0;
 					float maxBa = 0;
 					var typesX = itemSp[k];

@@ -11,7 +11,7 @@ public class basic_random : MonoBehaviour {
         if (rare)
         {
             if (Random.Range(0, 100) < 25)
-                c = int.Parse(multipleRare.Split(","[0])[Random.Range(0,multipleRare.Split(","[0]).Length)]);
+                c = int.Parse(multipleRare.Split(',')[Random.Range(0,multipleRare.Split(',').Length)]);
         }
         if (spawnMode) {
 			if(gos[c]){
