@@ -59,9 +59,9 @@ public class _itemLibrary : MonoBehaviour {
 			case 6012: item.xStats+=",pow,"+Random.Range(5,35); break;
 		}
 		if((i>=1000 && i<4000)){
-				// Truncation keeps rnd at 1 through mapPower 7 (1.1^7 is about 1.95); mapPower 8
+				// Truncation keeps depthFactor at 1 through mapPower 7 (1.1^7 is about 1.95); mapPower 8
 				// gives 2.
-				int rnd = (int)Mathf.Pow(1.1f,mapPower);
+				int depthFactor = (int)Mathf.Pow(1.1f,mapPower);
 				
 				float minmon = 0;
 				float maxmon = 0;
@@ -80,30 +80,30 @@ public class _itemLibrary : MonoBehaviour {
 					var typesX = itemSp[k];
 					if(typesX == "ad")
 					{
-						minBa = 0.5f*rnd;
-						maxBa = 2f*rnd;
+						minBa = 0.5f*depthFactor;
+						maxBa = 2f*depthFactor;
 						inAD = Random.Range(minBa,maxBa);
 					}else if(typesX == "as")
 					{
-						minBa = 0.1f*rnd;
-						maxBa = 0.4f*rnd;
+						minBa = 0.1f*depthFactor;
+						maxBa = 0.4f*depthFactor;
 						inAS = Random.Range(minBa,maxBa);
 					}else if(typesX == "ar")
 					{
-						minBa = 0.1f*rnd;
-						maxBa = 0.4f*rnd;
+						minBa = 0.1f*depthFactor;
+						maxBa = 0.4f*depthFactor;
 						inAR = Random.Range(minBa,maxBa);
 					}else if(typesX == "df")
 					{
-						minBa = 0.5f*rnd;
-						maxBa = 2f*rnd;
+						minBa = 0.5f*depthFactor;
+						maxBa = 2f*depthFactor;
 						inDF = Random.Range(minBa,maxBa);
 					}
 					minmon += minBa;
 					maxmon += maxBa;
 				}
 				// Places the summed rolls between their summed minimum and maximum as a 0 to 1
-				// fraction. For example, a lone "ad" at rnd 1 ranges 0.5 to 2, and a roll of 1.25
+				// fraction. For example, a lone "ad" at depthFactor 1 ranges 0.5 to 2, and a roll of 1.25
 				// gives 0.5, which is rarity 2.
 				divrar = ((inAD+inAS+inAR+inDF)-minmon) / (maxmon-minmon);
 				int rare = 0;
@@ -119,56 +119,56 @@ public class _itemLibrary : MonoBehaviour {
 						// five.
 						switch(Random.Range(0,5)){
 							case 0:
-								// Adds 1 to 3 when rnd is 1, because the upper bound is exclusive.
-								dex += Random.Range(1*rnd,4*rnd);
+								// Adds 1 to 3 when depthFactor is 1, because the upper bound is exclusive.
+								dex += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 							case 1:
-								vit += Random.Range(1*rnd,4*rnd);
+								vit += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 							case 2:
-								str += Random.Range(1*rnd,4*rnd);
+								str += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 						}
 						break;
 					case 3:
 						switch(Random.Range(0,6)){
 							case 0:
-								dex += Random.Range(1*rnd,4*rnd);
+								dex += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 							case 1:
-								vit += Random.Range(1*rnd,4*rnd);
+								vit += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 							case 2:
-								str += Random.Range(1*rnd,4*rnd);
+								str += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 							case 3:
-								str += Random.Range(1*rnd,4*rnd);
-								dex += Random.Range(1*rnd,4*rnd);
+								str += Random.Range(1*depthFactor,4*depthFactor);
+								dex += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 							case 4:
-								dex += Random.Range(1*rnd,4*rnd);
-								vit += Random.Range(1*rnd,4*rnd);
+								dex += Random.Range(1*depthFactor,4*depthFactor);
+								vit += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 							case 5:
-								str += Random.Range(1*rnd,4*rnd);
-								vit += Random.Range(1*rnd,4*rnd);
+								str += Random.Range(1*depthFactor,4*depthFactor);
+								vit += Random.Range(1*depthFactor,4*depthFactor);
 								break;
 						}
 						break;
 					case 4:
 					case 5:
-						str += Random.Range(1*rnd,4*rnd);
-						dex += Random.Range(1*rnd,4*rnd);
-						vit += Random.Range(1*rnd,4*rnd);
+						str += Random.Range(1*depthFactor,4*depthFactor);
+						dex += Random.Range(1*depthFactor,4*depthFactor);
+						vit += Random.Range(1*depthFactor,4*depthFactor);
 						break;
 				}
 				switch(i){
 					case 2001:
-						vit+=Random.Range(1*rnd,2*rnd);
+						vit+=Random.Range(1*depthFactor,2*depthFactor);
 						break;
 					case 3001:
 						// The float overload includes both bounds.
-						dex+=Random.Range(1.1f*rnd,2.2f*rnd);
+						dex+=Random.Range(1.1f*depthFactor,2.2f*depthFactor);
 						break;
 				}
 				// Rebuilds xStats from scratch with depth (mapPower+1) and rarity, dropping the
@@ -186,21 +186,21 @@ public class _itemLibrary : MonoBehaviour {
 		}
 		// Artefacts keep the "r,1" prefix and append their bonus to it.
 		if(i>=4000 && i<5000){
-			int rnd = (int)Mathf.Pow(1.1f,mapPower);
+			int depthFactor = (int)Mathf.Pow(1.1f,mapPower);
 			switch(i){
 				case 4000:
-					item.xStats += ",str,"+Mathf.Ceil(Random.Range(3*rnd,6*rnd));
+					item.xStats += ",str,"+Mathf.Ceil(Random.Range(3*depthFactor,6*depthFactor));
 					break;
 				case 4001:
-					item.xStats += ",vit,"+Mathf.Ceil(Random.Range(3*rnd,6*rnd));
+					item.xStats += ",vit,"+Mathf.Ceil(Random.Range(3*depthFactor,6*depthFactor));
 					break;
 				case 4002:
-					item.xStats += ",dex,"+Mathf.Ceil(Random.Range(3*rnd,6*rnd));
+					item.xStats += ",dex,"+Mathf.Ceil(Random.Range(3*depthFactor,6*depthFactor));
 				break;
 				case 4004:
 					// Only rolls 6 to 9 pass, a 40% chance.
 					if(UnityEngine.Random.Range(0,10)>5)
-						item.xStats += ",vit,"+Mathf.Ceil(Random.Range(2*rnd,3*rnd));
+						item.xStats += ",vit,"+Mathf.Ceil(Random.Range(2*depthFactor,3*depthFactor));
 				break;
 			}
 		}
