@@ -135,10 +135,9 @@ namespace UnityEngine
 		static List<MonoBehaviour> Live(bool started)
 		{
 			var live = new List<MonoBehaviour>();
-			foreach (var go in scene.ToArray())
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (var c in go.components)
-						if (c is MonoBehaviour mb && !c.destroyed && (!started || c.started && mb.enabled)) live.Add(mb);
+			foreach (var go in Objects())
+				foreach (var c in go.components)
+					if (c is MonoBehaviour mb && !c.destroyed && (!started || c.started && mb.enabled)) live.Add(mb);
 			return live;
 		}
 
@@ -150,12 +149,11 @@ namespace UnityEngine
 
 		internal static IEnumerable<Collider> Colliders()
 		{
-			foreach (var go in scene.ToArray())
-				if (!go.destroyed && go.activeInHierarchy)
-				{
-					var c = go.collider;
-					if (c) yield return c;
-				}
+			foreach (var go in Objects())
+			{
+				var c = go.collider;
+				if (c) yield return c;
+			}
 		}
 
 		/// <summary>Calls a script's method by name, with or without its one parameter.</summary>
@@ -200,8 +198,8 @@ namespace UnityEngine
 
 		static void PhysicsStep(float dt)
 		{
-			foreach (var go in scene.ToArray())
-				if (!go.destroyed && go.activeInHierarchy && go.rigidbody) go.rigidbody.Step(dt);
+			foreach (var go in Objects())
+				if (go.rigidbody) go.rigidbody.Step(dt);
 			var colliders = new List<Collider>(Colliders());
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
